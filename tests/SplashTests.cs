@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -7,7 +8,9 @@ public class SplashTests {
 	[Fact]
 	public void SplashLoadsTheMenuThreeSecondsAfterItStarts () {
 		Host.Reset();
-		new GameObject("Splash").AddComponent<Splashs>();
+		Host.build = Scenes.Build;
+		SceneManager.LoadScene(0);
+		Host.Frame(0.1f);
 		Host.Frame(0.1f);
 		Host.Frame(2.9f);
 		Assert.Equal(0, Application.loadedLevel);
