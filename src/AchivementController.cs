@@ -24,14 +24,14 @@ public class AchivementController : MonoBehaviour {
         }
 
         // Unlocks on more than 99 wins, so the 100th win opens the second achievement.
-        if(PlayerPrefs.GetInt("GameWin") > 99)
+        if(PlayerPrefs.GetInt("Wins") > 99)
         {
 			secondAchivement.GetComponent<Button>().interactable = true;
 			secondAchivementImage.GetComponent<Image>().color = new Color(secondAchivementImage.GetComponent<Image>().color.r,secondAchivementImage.GetComponent<Image>().color.g,secondAchivementImage.GetComponent<Image>().color.b,1);
         }
-        // Reads the same GameWin key with a higher bar: more than 499 wins, so 500 wins unlocks
+        // Reads the same Wins key with a higher bar: more than 499 wins, so 500 wins unlocks
         // the third.
-        if(PlayerPrefs.GetInt("GameWin") > 499)
+        if(PlayerPrefs.GetInt("Wins") > 499)
         {
            thirdAchivement.GetComponent<Button>().interactable = true;
 			thirdAchivementImage.GetComponent<Image>().color = new Color(thirdAchivementImage.GetComponent<Image>().color.r,thirdAchivementImage.GetComponent<Image>().color.g,thirdAchivementImage.GetComponent<Image>().color.b,1);

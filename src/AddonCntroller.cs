@@ -37,12 +37,10 @@ public class AddonCntroller : MonoBehaviour
 	{
 		xAxis = Random.Range(-3f,3f);
 		yAxis = Random.Range(-1.25f,2f);
-		// Increments before indexing, so addOns[0] is never spawned and counts 1..10 need at least
-		// 11 entries.
 		numberOfAdd++;
 		if(numberOfAdd <= 10)
 		{
-			GameObject obj = Instantiate(addOns[numberOfAdd]);
+			GameObject obj = Instantiate(addOns[numberOfAdd-1], new Vector2(xAxis, yAxis), Quaternion.identity);
 		}
 		else
 		{

@@ -20,6 +20,7 @@ public class GamePlayUiController : MonoBehaviour
 		// would otherwise keep timeScale at 0.
 		timer = 30f;
         Time.timeScale = 1f;
+        AppController.isGamePaused = false;
         SelecImage = GameObject.Find("MusicObj");
 		if (MainMenu.IsMusic) {
 			GameObject.Find ("SoundButton").GetComponent<Image> ().sprite = PlaySprite;
@@ -65,6 +66,7 @@ public class GamePlayUiController : MonoBehaviour
 		// pending stop if resumed sooner.
 		Invoke ("pauseGame", 1f);
 		pausePanel.SetActive (true);
+		AppController.isGamePaused = true;
 		AudioSource.PlayClipAtPoint (tapBtnSound, transform.position);
 	}
 
@@ -75,6 +77,7 @@ public class GamePlayUiController : MonoBehaviour
 		CancelInvoke ();
 		Time.timeScale = 1;
 		pausePanel.SetActive (false);
+		AppController.isGamePaused = false;
 	}
 
 	public void RestartGame ()

@@ -69,9 +69,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         // Register for ad events.
         bannerView.OnAdLoaded += HandleAdLoaded;
         bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-        // HandleAdOpened is attached to OnAdLoaded here, so it logs on every banner load as well
-        // as HandleAdLoaded.
-        bannerView.OnAdLoaded += HandleAdOpened;
+        bannerView.OnAdOpening += HandleAdOpened;
         bannerView.OnAdClosed += HandleAdClosed;
         bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 

@@ -18,6 +18,7 @@ public class InstantiatePens : MonoBehaviour {
 	void Start () {
 		turnUpdater=0;
 		AppController.IsgameOver = false;
+		PlayerPrefs.SetInt("GamePlayed", PlayerPrefs.GetInt("GamePlayed")+1);
 		if(!isMultiplayer)
 			TwoPlayer();
 		else
