@@ -13,16 +13,15 @@ public class AiManager : MonoBehaviour {
 	
 	void GetDestinationPos () {
 		// Picks a random slot; destroyed pieces compare equal to null, so the method retries until
-		// it finds a live one.
+		// it finds a live one, and keeps Vector3.zero when none is left.
 		int length = Random.Range(0,otherObjects.Length);
 		destinationPos = Vector3.zero;
 		if(otherObjects[length] !=null)
 		{
 			destinationPos = otherObjects[length].transform.position;
 		}
-		else
+		else if(System.Array.Exists(otherObjects, other => other != null))
 		{
-			// Recurses with no limit, so if every entry is null this never returns.
 			GetDestinationPos();
 		}
 		

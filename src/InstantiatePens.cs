@@ -207,7 +207,7 @@ public class InstantiatePens : MonoBehaviour {
 			opponentPenArray[turnUpdater].transform.GetChild(1).gameObject.SetActive(true);
 			drawLine.GetComponent<DrawLine>().isturn = true;
 		}
-		else
+		else if(System.Array.Exists(opponentPenArray, pen => pen != null))
 		{
 			turnUpdater++;
 			UpdateTurnMultiPlayer();

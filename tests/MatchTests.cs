@@ -129,6 +129,13 @@ public class MatchTests {
 		Play.Fall(pens[1]);
 		Play.Run(1.1f);
 		Assert.True(GameObject.Find("GameOverPanel"));
+
+		MainMenu.PlayerSelection = 2;
+		Play.Open(6);
+		Play.Fall(Play.Pen(0));
+		Play.Fall(Play.Pen(1));
+		Play.Run(1.1f);
+		Assert.True(GameObject.Find("GameOverPanel"));
 	}
 
 	[Fact]
