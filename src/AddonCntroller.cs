@@ -40,7 +40,7 @@ public class AddonCntroller : MonoBehaviour
 		numberOfAdd++;
 		if(numberOfAdd <= 10)
 		{
-			GameObject obj = Instantiate(addOns[numberOfAdd-1], new Vector2(xAxis, yAxis), Quaternion.identity);
+			Instantiate(addOns[numberOfAdd-1], new Vector2(xAxis, yAxis), Quaternion.identity);
 		}
 		else
 		{

@@ -27,7 +27,7 @@ public class GameOver : MonoBehaviour
             gameObject.GetComponentInParent<Animator>().enabled = true;
             if(AppController.isMusic)
             {
-            GameObject soundObj = Instantiate(dropSound) as GameObject;
+            GameObject soundObj = Instantiate(dropSound);
             Destroy(soundObj,0.7f);
             }
             // Scene index 6 never opens the game-over panel from a fall.
@@ -45,7 +45,7 @@ public class GameOver : MonoBehaviour
             gameObject.GetComponentInParent<Animator>().enabled = true;
             if(AppController.isMusic)
             {
-                 GameObject soundObj = Instantiate(dropSound) as GameObject;
+                 GameObject soundObj = Instantiate(dropSound);
              Destroy(soundObj,0.7f);
             }
             Destroy(transform.parent.gameObject, 1);

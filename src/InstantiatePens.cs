@@ -46,7 +46,7 @@ public class InstantiatePens : MonoBehaviour {
 	}
 	void TwoPlayer()
 	{
-		GameObject obj = (GameObject)Instantiate(penArray[SelectPenController.seletedPenId], new Vector2(-3.0f, 1.75f), Quaternion.identity);
+		GameObject obj = Instantiate(penArray[SelectPenController.seletedPenId], new Vector2(-3.0f, 1.75f), Quaternion.identity);
 		obj.transform.parent=this.gameObject.transform;
 		obj.transform.eulerAngles = new Vector3(0,0,125);
 		playerPen = obj;
@@ -60,7 +60,7 @@ public class InstantiatePens : MonoBehaviour {
 	{
 		opponentPenArray = new GameObject[MainMenu.PlayerSelection];
 		randomNumber = Random.Range(0,player1.Length);
-		GameObject obj = (GameObject)Instantiate(player1[randomNumber], new Vector2(0 - 2.51f, 1.86f), Quaternion.identity);
+		GameObject obj = Instantiate(player1[randomNumber], new Vector2(0 - 2.51f, 1.86f), Quaternion.identity);
 		obj.transform.parent=this.gameObject.transform;
 		obj.transform.eulerAngles = new Vector3(0,0,125);
 		obj.transform.GetChild(1).gameObject.SetActive(true);
@@ -68,7 +68,7 @@ public class InstantiatePens : MonoBehaviour {
 		randomNumber = Random.Range(0,player2.Length);
 		for(int i=0;i<1;i++)
 		{
-			GameObject obj1 = (GameObject)Instantiate(player2[randomNumber], new Vector2(0 + 3.46f,0 -0.76f), Quaternion.identity);
+			GameObject obj1 = Instantiate(player2[randomNumber], new Vector2(0 + 3.46f,0 -0.76f), Quaternion.identity);
 			obj1.transform.parent=this.gameObject.transform;
 			obj1.transform.eulerAngles = new Vector3(0,0,-45);
 			opponentPenArray[1] = obj1;
@@ -79,7 +79,7 @@ public class InstantiatePens : MonoBehaviour {
 	{
 		opponentPenArray = new GameObject[MainMenu.PlayerSelection];
 		randomNumber = Random.Range(0,player1.Length);
-		GameObject obj = (GameObject)Instantiate(player1[randomNumber], new Vector2(0 - 2.51f, 1.86f), Quaternion.identity);
+		GameObject obj = Instantiate(player1[randomNumber], new Vector2(0 - 2.51f, 1.86f), Quaternion.identity);
 		obj.transform.parent=this.gameObject.transform;
 		obj.transform.eulerAngles = new Vector3(0,0,-45);
 		obj.transform.GetChild(1).gameObject.SetActive(true);
@@ -87,7 +87,7 @@ public class InstantiatePens : MonoBehaviour {
 		randomNumber = Random.Range(0,player2.Length);
 		for(int i=0;i<1;i++)
 		{
-			GameObject obj1 = (GameObject)Instantiate(player2[randomNumber], new Vector2(0 + 3.46f,0 -0.76f), Quaternion.identity);
+			GameObject obj1 = Instantiate(player2[randomNumber], new Vector2(0 + 3.46f,0 -0.76f), Quaternion.identity);
 			obj1.transform.parent=this.gameObject.transform;
 			obj1.transform.eulerAngles = new Vector3(0,0,-45);
 			opponentPenArray[1] = obj1;
@@ -95,7 +95,7 @@ public class InstantiatePens : MonoBehaviour {
 		randomNumber = Random.Range(0,player3.Length);
 		for(int i=0;i<1;i++)
 		{
-			GameObject obj1 = (GameObject)Instantiate(player3[randomNumber], new Vector2(0 - 2.51f,0 -0.76f), Quaternion.identity);
+			GameObject obj1 = Instantiate(player3[randomNumber], new Vector2(0 - 2.51f,0 -0.76f), Quaternion.identity);
 			obj1.transform.parent=this.gameObject.transform;
 			obj1.transform.eulerAngles = new Vector3(0,0,45);
 			opponentPenArray[2] = obj1;
@@ -106,7 +106,7 @@ public class InstantiatePens : MonoBehaviour {
 	{
 		opponentPenArray = new GameObject[MainMenu.PlayerSelection];
 		randomNumber = Random.Range(0,player1.Length);
-		GameObject obj = (GameObject)Instantiate(player1[randomNumber], new Vector2(0 - 2.51f, 1.86f), Quaternion.identity);
+		GameObject obj = Instantiate(player1[randomNumber], new Vector2(0 - 2.51f, 1.86f), Quaternion.identity);
 		obj.transform.parent=this.gameObject.transform;
 		obj.transform.eulerAngles = new Vector3(0,0,-45);
 		obj.transform.GetChild(1).gameObject.SetActive(true);
@@ -114,7 +114,7 @@ public class InstantiatePens : MonoBehaviour {
 		randomNumber = Random.Range(0,player2.Length);
 		for(int i=0;i<1;i++)
 		{
-			GameObject obj1 = (GameObject)Instantiate(player2[randomNumber], new Vector2(0 + 3.46f,0 -0.76f), Quaternion.identity);
+			GameObject obj1 = Instantiate(player2[randomNumber], new Vector2(0 + 3.46f,0 -0.76f), Quaternion.identity);
 			obj1.transform.parent=this.gameObject.transform;
 			obj1.transform.eulerAngles = new Vector3(0,0,-45);
 			opponentPenArray[1] = obj1;
@@ -122,7 +122,7 @@ public class InstantiatePens : MonoBehaviour {
 		randomNumber = Random.Range(0,player3.Length);
 		for(int i=0;i<1;i++)
 		{
-			GameObject obj1 = (GameObject)Instantiate(player3[randomNumber], new Vector2(0 - 2.51f,0 -0.76f), Quaternion.identity);
+			GameObject obj1 = Instantiate(player3[randomNumber], new Vector2(0 - 2.51f,0 -0.76f), Quaternion.identity);
 			obj1.transform.parent=this.gameObject.transform;
 			obj1.transform.eulerAngles = new Vector3(0,0,45);
 			opponentPenArray[2] = obj1;
@@ -130,7 +130,7 @@ public class InstantiatePens : MonoBehaviour {
 		randomNumber = Random.Range(0,player4.Length);
 		for(int i=0;i<1;i++)
 		{
-			GameObject obj1 = (GameObject)Instantiate(player4[randomNumber], new Vector2(0 + 3.46f,0 + 1.86f), Quaternion.identity);
+			GameObject obj1 = Instantiate(player4[randomNumber], new Vector2(0 + 3.46f,0 + 1.86f), Quaternion.identity);
 			obj1.transform.parent=this.gameObject.transform;
 			obj1.transform.eulerAngles = new Vector3(0,0,45);
 			opponentPenArray[3] = obj1;

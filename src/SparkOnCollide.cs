@@ -17,12 +17,11 @@ public class SparkOnCollide : MonoBehaviour {
 		{
 			if(AppController.isMusic)
 			{
-				GameObject hit;
-				hit = Instantiate(hitPen) as GameObject;
+				GameObject hit = Instantiate(hitPen);
 				Destroy(hit,0.7f);
 			}
 			Debug.Log("Coming");
-			GameObject obj =  Instantiate(spark,transform.position,transform.rotation) as GameObject;
+			GameObject obj =  Instantiate(spark,transform.position,transform.rotation);
 			Destroy(obj,1);
 		}
 		if(col.gameObject.tag =="Striker")
