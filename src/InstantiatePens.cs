@@ -20,15 +20,15 @@ public class InstantiatePens : MonoBehaviour {
 		AppController.IsgameOver = false;
 		PlayerPrefs.SetInt("GamePlayed", PlayerPrefs.GetInt("GamePlayed")+1);
 		if(!isMultiplayer)
-			TwoPlayer();
+			InstantiatePlayerPen();
 		else
 		{
 			if(MainMenu.PlayerSelection == 2)
 				TwoPlayerMultiPlayer();
 			if(MainMenu.PlayerSelection == 3)
-				ThreePlayer();
+				ThreePlayerMultiPlayer();
 			if(MainMenu.PlayerSelection == 4)
-				FourPlayer();
+				FourPlayerMultiPlayer();
 		}
 	}
 	// Update is called once per frame
@@ -44,7 +44,7 @@ public class InstantiatePens : MonoBehaviour {
 				CheckGameWon();
 		}
 	}
-	void TwoPlayer()
+	void InstantiatePlayerPen()
 	{
 		GameObject obj = Instantiate(penArray[SelectPenController.seletedPenId], new Vector2(-3.0f, 1.75f), Quaternion.identity);
 		obj.transform.parent=this.gameObject.transform;
@@ -75,7 +75,7 @@ public class InstantiatePens : MonoBehaviour {
 
 		}
 	}
-	void ThreePlayer()
+	void ThreePlayerMultiPlayer()
 	{
 		opponentPenArray = new GameObject[MainMenu.PlayerSelection];
 		randomNumber = Random.Range(0,player1.Length);
@@ -102,7 +102,7 @@ public class InstantiatePens : MonoBehaviour {
 
 		}
 	}
-	void FourPlayer()
+	void FourPlayerMultiPlayer()
 	{
 		opponentPenArray = new GameObject[MainMenu.PlayerSelection];
 		randomNumber = Random.Range(0,player1.Length);
@@ -149,24 +149,24 @@ public class InstantiatePens : MonoBehaviour {
 				drawLine.GetComponent<DrawLine>().isturn = true;
 			}
 			else
-				Invoke("Fun",2);
+				Invoke("StartAiTurn",2);
 		}
 		else
 		{
 			UpdateTurnMultiPlayer();
 		}
 	}
-	void CreateAi()
+	void LetAiShoot()
 	{
 		aiPenArray[turnUpdater-1].GetComponent<AiManager>().isMyTurn = true;
 	}
-	void Fun()
+	void StartAiTurn()
 	{
 		if(aiPenArray[turnUpdater-1]!=null)
 		{
 			Debug.Log("Chal Ja bhai");
 			aiPenArray[turnUpdater-1].transform.GetChild(1).gameObject.SetActive(true);
-			Invoke("CreateAi",1);
+			Invoke("LetAiShoot",1);
 		}
 		else
 		{

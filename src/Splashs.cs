@@ -3,9 +3,9 @@ using UnityEngine;
 public class Splashs : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		Invoke("Fun", 3);
+		Invoke("LoadMenu", 3);
 	}
-	void Fun()
+	void LoadMenu()
 	{
 		Application.LoadLevel(1);
 	}
