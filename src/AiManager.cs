@@ -14,11 +14,11 @@ public class AiManager : MonoBehaviour {
 	void GetDestinationPos () {
 		// Picks a random slot; destroyed pieces compare equal to null, so the method retries until
 		// it finds a live one, and keeps Vector3.zero when none is left.
-		int length = Random.Range(0,otherObjects.Length);
+		int index = Random.Range(0,otherObjects.Length);
 		destinationPos = Vector3.zero;
-		if(otherObjects[length] !=null)
+		if(otherObjects[index] !=null)
 		{
-			destinationPos = otherObjects[length].transform.position;
+			destinationPos = otherObjects[index].transform.position;
 		}
 		else if(System.Array.Exists(otherObjects, other => other != null))
 		{

@@ -12,7 +12,7 @@ public class GamePlayUiController : MonoBehaviour
 	public static float timer;
 	public Sprite PlaySprite;
 	public Sprite PauseSprite;
-	private GameObject SelecImage;
+	private GameObject musicObj;
 	public AudioClip tapBtnSound;
 	void Start ()
 	{
@@ -21,13 +21,13 @@ public class GamePlayUiController : MonoBehaviour
 		timer = 30f;
         Time.timeScale = 1f;
         AppController.isGamePaused = false;
-        SelecImage = GameObject.Find("MusicObj");
+        musicObj = GameObject.Find("MusicObj");
 		if (MainMenu.IsMusic) {
 			GameObject.Find ("SoundButton").GetComponent<Image> ().sprite = PlaySprite;
-			SelecImage.GetComponent<AudioSource> ().Play ();
+			musicObj.GetComponent<AudioSource> ().Play ();
 		} else {
 			GameObject.Find ("SoundButton").GetComponent<Image> ().sprite = PauseSprite;
-			SelecImage.GetComponent<AudioSource> ().Stop ();
+			musicObj.GetComponent<AudioSource> ().Stop ();
 		}
 	}
 
@@ -50,11 +50,11 @@ public class GamePlayUiController : MonoBehaviour
     {
         AudioSource.PlayClipAtPoint(tapBtnSound, transform.position);
         if (MainMenu.IsMusic) {
-			SelecImage.GetComponent<AudioSource> ().Stop ();
+			musicObj.GetComponent<AudioSource> ().Stop ();
 			MainMenu.IsMusic = false;
 			GameObject.Find ("SoundButton").GetComponent<Image> ().sprite = PauseSprite;
 		} else {
-			SelecImage.GetComponent<AudioSource> ().Play ();
+			musicObj.GetComponent<AudioSource> ().Play ();
 			MainMenu.IsMusic = true;
 			GameObject.Find ("SoundButton").GetComponent<Image> ().sprite = PlaySprite;
 		}

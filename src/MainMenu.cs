@@ -13,7 +13,7 @@ public class MainMenu : MonoBehaviour {
 	public GameObject musicClip;
 	public Sprite PlaySprite;
 	public Sprite PauseSprite;
-	GameObject SelecImage;
+	GameObject musicObj;
 	public  static int PlayerSelection;
 	/// <summary>
 	/// Static so the music choice survives scene loads; Start re-applies it each time the menu
@@ -28,13 +28,13 @@ public class MainMenu : MonoBehaviour {
 	void Start () {
 		// removing the time scale to intial state;
 		Time.timeScale = 1;
-		SelecImage = GameObject.Find ("MusicObj");
+		musicObj = GameObject.Find ("MusicObj");
 		if (IsMusic) {  
 			GameObject.Find ("SoundButton").GetComponent<Image> ().sprite = PlaySprite;
-			SelecImage.GetComponent<AudioSource> ().Play ();
+			musicObj.GetComponent<AudioSource> ().Play ();
 		} else {
 			GameObject.Find ("SoundButton").GetComponent<Image> ().sprite = PauseSprite;
-			SelecImage.GetComponent<AudioSource> ().Stop();
+			musicObj.GetComponent<AudioSource> ().Stop();
 		}
 
 	}
@@ -178,11 +178,11 @@ public class MainMenu : MonoBehaviour {
 		if (IsMusic) {  
 				// The same MusicObj source is started and stopped here and in Start, so the button
 				// sprite and IsMusic stay in step.
-				SelecImage.GetComponent<AudioSource> ().Stop();
+				musicObj.GetComponent<AudioSource> ().Stop();
 				IsMusic = false;
 				GameObject.Find("SoundButton").GetComponent<Image>().sprite=PauseSprite;  
 		} else {
-				SelecImage.GetComponent<AudioSource> ().Play ();
+				musicObj.GetComponent<AudioSource> ().Play ();
 				IsMusic = true;
 				GameObject.Find("SoundButton").GetComponent<Image>().sprite=PlaySprite;  
 		}
