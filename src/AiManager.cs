@@ -39,7 +39,7 @@ public class AiManager : MonoBehaviour {
 		// Random.Range with ints excludes the upper bound, so dicider is 1 or 2 and the shot is
 		// one or two times the distance to the target.
 		int dicider = Random.Range(1,3);
-		// Sets the static shared with DrawLine; the spawned striker presumably reads it as the
+		// Sets the static shared with DrawLine; the spawned striker reads it as the
 		// shot vector.
 		DrawLine.offsetPos = (destinationPos - transform.position)*dicider;
 		
